@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HealthBoss : MonoBehaviour 
+{
+	public static GameObject healthBarBoss;
+	BoxingEnemy script;	
+	float temp;
+	GameObject player;
+
+	// Use this for initialization
+	void Start () 
+	{	
+		healthBarBoss = gameObject.transform.GetChild(0).gameObject;
+		healthBarBoss.transform.localScale = new Vector3 (1, 1, 1);
+		player = gameObject.transform.parent.gameObject;
+		temp = player.transform.localScale.x;
+	}
+	
+	public static void HealthBossUpdate(int i, int n) 
+	{
+		// Bar width is the health ratio, e.g. 30 of 100 gives 0.3.
+		healthBarBoss.transform.localScale = new Vector3 ((float)i/n, 1, 1);
+		if((float)i/n <= 0)
+		{
+			healthBarBoss.gameObject.transform.parent.gameObject.SetActive (false);
+		}
+
+	}
+
+	void Update()
+	{
+		if(temp!=player.transform.localScale.x)
+		{
+			temp = player.transform.localScale.x;
+			// Any change of the parent's x scale flips this bar, keeping it readable when the boss
+			// turns.
+			gameObject.transform.localScale = new Vector3 (gameObject.transform.localScale.x*-1, 1, 1);
+		}
+	}
+}
