@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using XInputDotNetPure;
 using System;
 
 [RequireComponent(typeof(AudioSource))]
@@ -574,6 +572,7 @@ public class Player : MonoBehaviour
     //When the weapon touch player
     void OnTriggerEnter(Collider other)
     {
+        if (other.name == "Shop") isOpenShop = true;
 
         if (other.CompareTag("Edamage1"))
         {
@@ -602,6 +601,10 @@ public class Player : MonoBehaviour
             TakeDamage(80);
             rb.AddForce(new Vector3(-transform.localScale.x * 10000, 0, 0));
         }
+    }
+    void OnTriggerExit(Collider other)
+    {
+        if (other.name == "Shop") isOpenShop = false;
     }
     //Player take damage
     public void TakeDamage(int amount)

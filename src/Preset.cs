@@ -9,7 +9,7 @@ public class Preset
     public float shakeSpeed = 60.0f; // At what speed will our object vibrate?
     public float decreaseMultiplier = 0.5f; // How fast our object slows down at the end of a vibration.
     public int numberOfShakes = 8; // How many times will our object shake?
-    private Vector3 startingShakeDistance;
+    public Vector3 startingShakeDistance;
     public Quaternion startingRotationAmount;
     public bool shakeContinuous = false; // will our object shake continously until we call the stop function ourselves?
 }

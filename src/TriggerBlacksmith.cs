@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 
 public class TriggerBlacksmith : MonoBehaviour {
 	public static TriggerBlacksmith instance;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Xft;
 
 [RequireComponent (typeof (AudioSource))]
 public class UIManager : MonoBehaviour
