@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -16,13 +17,26 @@ public static class World
     public static void Reset()
     {
         Engine.Reset();
+        Steamworks.SteamAPI.Reset();
+        Language.Reset();
+        cGUI.Reset();
         foreach (Type type in typeof(StaticClass).Assembly.GetTypes())
         {
             if (type.IsGenericTypeDefinition) continue;
             foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            if (type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
+            if (type.TypeInitializer != null) RunStaticInitializer(type);
         }
+    }
+
+    /// <summary>Runs a type's static initializer again (a reflection Invoke of it does nothing).</summary>
+    static void RunStaticInitializer(Type type)
+    {
+        var method = new DynamicMethod("cctor", null, Type.EmptyTypes, type.Module, true);
+        ILGenerator il = method.GetILGenerator();
+        il.Emit(OpCodes.Call, type.TypeInitializer);
+        il.Emit(OpCodes.Ret);
+        method.Invoke(null, null);
     }
 
     /// <summary>An inactive object, so that fields can be wired before Awake; Activate starts it.</summary>

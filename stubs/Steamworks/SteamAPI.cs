@@ -7,7 +7,7 @@ namespace Steamworks
 {
     public static class SteamAPI
     {
-        internal static bool running;
+        static bool running;
         static ulong lastCall;
         static readonly List<KeyValuePair<ulong, object>> queue = new List<KeyValuePair<ulong, object>>();
         internal static readonly Dictionary<Type, List<Delegate>> callbacks = new Dictionary<Type, List<Delegate>>();

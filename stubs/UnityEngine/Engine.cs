@@ -60,6 +60,7 @@ namespace UnityEngine
         /// <summary>Runs one frame of the given length in seconds (unscaled).</summary>
         public static void Step(float seconds = 0.02f)
         {
+            FlushDestroys();
             Time.Advance(seconds);
             foreach (Behaviour b in LiveBehaviours())
                 if (!b.started && b.enabled && b.gameObject.live)
@@ -85,14 +86,20 @@ namespace UnityEngine
             GUI.EndFrame();
             foreach (Coroutine c in coroutines.ToList())
                 if (c.endOfFrame && !c.finished) { c.endOfFrame = false; Resume(c); }
-            foreach (var d in destroys.ToList())
-                if (d.Value <= Time.time + Epsilon) { destroys.Remove(d); DestroyNow(d.Key); }
+            FlushDestroys();
             Input.EndFrame();
             foreach (var load in sceneLoads.ToList())
             {
                 sceneLoads.Remove(load);
                 LoadScene(load.Key, load.Value);
             }
+        }
+
+        /// <summary>Destroys what is due; a Destroy made between frames (during a scene's Awake, say) is done before the next frame's Start.</summary>
+        static void FlushDestroys()
+        {
+            foreach (var d in destroys.ToList())
+                if (d.Value <= Time.time + Epsilon) { destroys.Remove(d); DestroyNow(d.Key); }
         }
 
         /// <summary>Runs frames of the given length for the given time.</summary>
