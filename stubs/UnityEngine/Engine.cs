@@ -164,7 +164,7 @@ namespace UnityEngine
                     if (live) Wake(b);
                     else
                     {
-                        if (b.enabled && b.awoken) Messages.Call(b, "OnDisable");
+                        b.Disable();
                         StopCoroutines(c => c.owner == b);
                     }
                     if (live != go.live) return;
@@ -180,7 +180,7 @@ namespace UnityEngine
                 b.awoken = true;
                 Messages.Call(b, "Awake");
             }
-            if (b.enabled && b.gameObject.live && !b.destroyed) Messages.Call(b, "OnEnable");
+            if (b.enabled && b.gameObject.live && !b.destroyed) b.Enable();
         }
 
         internal static void ScheduleDestroy(Object o, float t)
@@ -200,7 +200,7 @@ namespace UnityEngine
             else if (o is Component)
             {
                 var c = (Component)o;
-                EndBehaviour(c, c.gameObject.live);
+                EndBehaviour(c);
                 c.gameObject.components.Remove(c);
             }
             else o.destroyed = true;
@@ -208,19 +208,18 @@ namespace UnityEngine
 
         static void Remove(GameObject go)
         {
-            bool wasLive = go.live;
             go.live = false;
-            foreach (Component c in go.components.ToList()) EndBehaviour(c, wasLive);
+            foreach (Component c in go.components.ToList()) EndBehaviour(c);
             go.destroyed = true;
             objects.Remove(go);
         }
 
-        static void EndBehaviour(Component c, bool wasLive)
+        static void EndBehaviour(Component c)
         {
             var b = c as Behaviour;
             if (b != null && b.awoken)
             {
-                if (wasLive && b.enabled) Messages.Call(b, "OnDisable");
+                b.Disable();
                 Messages.Call(b, "OnDestroy");
             }
             c.destroyed = true;

@@ -150,11 +150,24 @@ namespace UnityEngine
                 if (enabledValue == value) return;
                 enabledValue = value;
                 if (gameObject != null && gameObject.live && awoken)
-                    Messages.Call(this, value ? "OnEnable" : "OnDisable");
+                {
+                    if (value) Enable(); else Disable();
+                }
             }
+        }
+
+        bool onEnableCalled;
+
+        /// <summary>OnDisable comes only after an OnEnable, as in Unity.</summary>
+        internal void Enable() { onEnableCalled = true; Messages.Call(this, "OnEnable"); }
+        internal void Disable()
+        {
+            if (!onEnableCalled) return;
+            onEnableCalled = false;
+            Messages.Call(this, "OnDisable");
         }
         public bool isActiveAndEnabled { get { return enabledValue && gameObject.activeInHierarchy; } }
 
-        internal void ResetLifeCycle(bool enabled) { enabledValue = enabled; awoken = false; started = false; }
+        internal void ResetLifeCycle(bool enabled) { enabledValue = enabled; awoken = false; started = false; onEnableCalled = false; }
     }
 }
