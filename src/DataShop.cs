@@ -11,7 +11,7 @@ public class DataShop
     /// starting loadout. 110, 111, 112 to 115 and 303 are special: the shop only wears them once a
     /// mission or the blacksmith has given them, so they carry no price.
     /// </summary>
-    public static List<Items> listItems = new List<Items>()
+    static readonly List<Items> listItems = new List<Items>()
     {
         new Items(101, "SMG", 0, "The starting submachine gun.", "SMG"),
         new Items(102, "Gun 102", 100, "A main gun.", "SMG"),
