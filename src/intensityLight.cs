@@ -132,8 +132,9 @@ public class intensityLight : MonoBehaviour
                     break;
             }
             currentDay = StaticEnvironment.dayOption;
-            // Restarts the loop from the start of day with the new length.
+            // Restarts the loop from the start of day with the new length; its first phase plays its sound and sets isDay again.
             time = 0;
+            isPlaySound = false;
             timeAll = timeDay + timeNight + 2 * timeChange;
         }
     }
