@@ -99,6 +99,7 @@ static class Program
     static GameObject CharacterPrefab(string name)
     {
         GameObject root = Engine.NewAsset(name);
+        root.tag = "Player";
         GameObject body = Child("body", root);
         body.AddComponent<Animator>();
         GameObject skeleton = Child("skeleton", body);

@@ -23,7 +23,6 @@ public class EnemyJobTests : GameTest
         Child("blade", knife).AddComponent<MeleeWeponInfo>().baseDamage = 6f;
         Resources.Register("prefabs/weapons/301", knife);
         var character = (GameObject)Resources.Load("prefabs/characters/Player_01");
-        character.tag = "Player";
         Child("hit_box", character.transform.GetChild(0).gameObject).AddComponent<MeleeDamage>();
         Player p = GameplayScene.SpawnPlayer1();
         PlayerPrefs.SetInt("P_I_Stamina", 50);

@@ -57,13 +57,14 @@ public class GameplayScene
     }
 
     /// <summary>
-    /// A character prefab: Player (+AudioSource) and Rigidbody on the root; child 0 "body" holds
+    /// A character prefab, tagged Player: Player (+AudioSource) and Rigidbody on the root; child 0 "body" holds
     /// the Animator and the hand at GetChild(0).GetChild(0).GetChild(1).GetChild(0); child 1 is the
     /// immunity shield, child 2 the (hidden) stun mark; a "Grenade" prefab to throw.
     /// </summary>
     public static GameObject PlayerPrefab(string name, bool isPlayer2)
     {
         GameObject root = Engine.NewAsset(name);
+        root.tag = "Player";
         GameObject body = Child("body", root);
         body.AddComponent<Animator>();
         GameObject skeleton = Child("skeleton", body);

@@ -12,18 +12,8 @@ public class PauseMenuJobTests : GameTest
     {
         GameplayScene.Build();
         GameplayScene.RegisterPrefabs();
-        ((GameObject)Resources.Load("prefabs/characters/Player_01")).tag = "Player";
         Player p = GameplayScene.SpawnPlayer1();
-        Rig.Build<Blacksmith>("Blacksmith", b =>
-        {
-            // What its OnDisable touches as it hides itself: the create button at child 0/2/2, the result panels, the clips.
-            Transform frame = Rig.Child(b, "frame").transform, row;
-            Rig.Child(frame, "f0"); Rig.Child(frame, "f1");
-            row = Rig.Child(frame, "row").transform;
-            Rig.Child(row, "r0"); Rig.Child(row, "r1"); Rig.Child(row, "create").AddComponent<Button>();
-            b.creatFail = Rig.Child(b, "fail"); b.createSuccess = Rig.Child(b, "success");
-            b.clips = new[] { Rig.Clip("sell"), Rig.Clip("close") };
-        });
+        Rig.Build<Blacksmith>("Blacksmith");
         Rig.Build<TriggerBlacksmith>("TriggerBlacksmith");
         Rig.Build<NCPConvesation>("NPC");
         World.Make<EventSystem>("EventSystem");
@@ -57,7 +47,6 @@ public class PauseMenuJobTests : GameTest
     [Fact] // job 29
     public void EscapePausesAndTheMenuOpensItsPanelsAndTheRebindingScreen()
     {
-        cGUI.Reset();
         Player p = Scene();
         GameObject minimapButton = GameObject.Find("Canvas").transform.GetChild(5).GetChild(4).gameObject;
         OptionMenu m = Menu();

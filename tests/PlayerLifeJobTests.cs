@@ -6,13 +6,11 @@ using Xunit;
 /// <summary>Jobs 15 (spawning the players) and 17 (damage, healing, death and respawn).</summary>
 public class PlayerLifeJobTests : GameTest
 {
-    /// <summary>The gameplay scene with its prefabs; the character prefabs carry the Player tag, as in the game.</summary>
+    /// <summary>The gameplay scene with its prefabs.</summary>
     public static GameplayScene Scene()
     {
         GameplayScene scene = GameplayScene.Build();
         GameplayScene.RegisterPrefabs();
-        foreach (string name in new[] { "Player_01", "P2/Player_03" })
-            ((GameObject)Resources.Load("prefabs/characters/" + name)).tag = "Player";
         return scene;
     }
 

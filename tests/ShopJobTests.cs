@@ -101,7 +101,6 @@ public class ShopJobTests : GameTest
         Image hud = World.Make<Image>("WeaponIcon");
         hud.gameObject.AddComponent<ChangeImageWeapon>();
         Player p = GameplayScene.SpawnPlayer1();
-        p.tag = "Player";
         Engine.Step();
         Assert.Same(icon, hud.sprite); // ChangeImageWeapon shows the starting gun
         Collider shop = s.shop.AddComponent<BoxCollider>();

@@ -8,8 +8,6 @@ using Xunit;
 /// <summary>Jobs 12 (leaderboards) and 13 (achievements), through the Steam stand-in.</summary>
 public class SteamJobsTests : GameTest
 {
-    public SteamJobsTests() { SteamAPI.Reset(); }
-
     /// <summary>The leaderboard screen: a header row and ten rows of rank, name and score texts.</summary>
     static LeaderBoadLoadData Screen()
     {
