@@ -47,6 +47,9 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { Integers[name] = value; }
         public int GetInteger(string name) { int v; return Integers.TryGetValue(name, out v) ? v : 0; }
         public void Play(string stateName) { Triggers.Add(stateName); }
+
+        /// <summary>As in Unity, a disabled animator's parameters go back to their defaults.</summary>
+        void OnDisable() { Bools.Clear(); Floats.Clear(); Integers.Clear(); }
     }
 
     public class Animation : Behaviour
