@@ -10,8 +10,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop, mute, playOnAwake = true;
-        public float pitch = 1f;
         public bool isPlaying { get; private set; }
         /// <summary>Every clip played, with its volume, in order.</summary>
         public readonly List<KeyValuePair<AudioClip, float>> Played = new List<KeyValuePair<AudioClip, float>>();
@@ -20,8 +18,6 @@ namespace UnityEngine
 
         public void Play() { isPlaying = clip != null; Played.Add(new KeyValuePair<AudioClip, float>(clip, volume)); }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip oneShot) { PlayOneShot(oneShot, 1f); }
         public void PlayOneShot(AudioClip oneShot, float volumeScale) { Played.Add(new KeyValuePair<AudioClip, float>(oneShot, volumeScale)); }
         public static void PlayClipAtPoint(AudioClip oneShot, Vector3 position, float volume = 1f)
         {
@@ -35,21 +31,15 @@ namespace UnityEngine
         public readonly List<string> Triggers = new List<string>();
         public readonly Dictionary<string, bool> Bools = new Dictionary<string, bool>();
         public readonly Dictionary<string, float> Floats = new Dictionary<string, float>();
-        public readonly Dictionary<string, int> Integers = new Dictionary<string, int>();
-        public float speed = 1f;
 
         public void SetTrigger(string name) { Triggers.Add(name); }
-        public void ResetTrigger(string name) { Triggers.Remove(name); }
         public void SetBool(string name, bool value) { Bools[name] = value; }
         public bool GetBool(string name) { bool v; return Bools.TryGetValue(name, out v) && v; }
         public void SetFloat(string name, float value) { Floats[name] = value; }
         public float GetFloat(string name) { float v; return Floats.TryGetValue(name, out v) ? v : 0f; }
-        public void SetInteger(string name, int value) { Integers[name] = value; }
-        public int GetInteger(string name) { int v; return Integers.TryGetValue(name, out v) ? v : 0; }
-        public void Play(string stateName) { Triggers.Add(stateName); }
 
         /// <summary>As in Unity, a disabled animator's parameters go back to their defaults.</summary>
-        void OnDisable() { Bools.Clear(); Floats.Clear(); Integers.Clear(); }
+        void OnDisable() { Bools.Clear(); Floats.Clear(); }
     }
 
     public class Animation : Behaviour
@@ -57,7 +47,6 @@ namespace UnityEngine
         /// <summary>Every clip played, by name, in order.</summary>
         public readonly List<string> Played = new List<string>();
         public bool Play(string animation) { Played.Add(animation); return true; }
-        public bool Play() { return true; }
     }
 
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
@@ -66,35 +55,26 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true, isKinematic;
-        public float mass = 1f;
         /// <summary>Every force added, in order.</summary>
         public readonly List<Vector3> Forces = new List<Vector3>();
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { Forces.Add(force); }
-        public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
     }
 
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
     public class BoxCollider : Collider { }
-    public class SphereCollider : Collider { }
     public class CapsuleCollider : Collider { }
 
     public class Camera : Behaviour
     {
-        public static Camera main { get { return GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>(); } }
         public Rect rect = new Rect(0, 0, 1, 1);
-        public float fieldOfView = 60f, orthographicSize = 5f;
-        public bool orthographic;
-        public float depth;
     }
 
     public class Light : Behaviour
     {
         public float intensity = 1f;
-        public Color color = Color.white;
     }
 
     public class Terrain : Behaviour
@@ -103,44 +83,35 @@ namespace UnityEngine
         public float detailObjectDensity = 1f;
         void OnEnable() { activeTerrain = this; }
         void OnDisable() { if (activeTerrain == this) activeTerrain = null; }
-        public float detailObjectDistance = 80f;
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial { get { return material; } set { material = value; } }
-        public bool isVisible { get; set; }
     }
-    public class MeshRenderer : Renderer { }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class Texture : Object
     {
-        public int width, height;
     }
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public Texture2D() { }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture = new Texture2D();
     }
 
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
@@ -155,6 +126,5 @@ namespace UnityEngine
     {
         public Texture texture;
         public Rect pixelInset;
-        public Color color = Color.white;
     }
 }

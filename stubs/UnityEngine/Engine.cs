@@ -66,14 +66,12 @@ namespace UnityEngine
                 if (!b.started && b.enabled && b.gameObject.live)
                 {
                     b.started = true;
-                    object r = Messages.Call(b, "Start");
-                    if (r is IEnumerator && b is MonoBehaviour) StartCoroutine((MonoBehaviour)b, (IEnumerator)r, null);
+                    Messages.Call(b, "Start");
                 }
             if (Time.timeScale > 0f) CallAll("FixedUpdate");
             CallAll("Update");
             foreach (Coroutine c in coroutines.ToList())
-                if (!c.finished && !c.endOfFrame && c.waitFor == null && Time.frameCount >= c.resumeFrame && Time.time + Epsilon >= c.resumeTime) Resume(c);
-                else if (c.waitFor != null && c.waitFor.finished) { c.waitFor = null; Resume(c); }
+                if (!c.finished && Time.frameCount >= c.resumeFrame && Time.time + Epsilon >= c.resumeTime) Resume(c);
             foreach (PendingInvoke i in invokes.OrderBy(i => i.due).ToList())
             {
                 if (i.due > Time.time + Epsilon || !invokes.Contains(i)) continue;
@@ -81,11 +79,8 @@ namespace UnityEngine
                 if (i.repeat > 0f) i.due += i.repeat; else invokes.Remove(i);
                 Messages.Call(i.owner, i.method);
             }
-            CallAll("LateUpdate");
             CallAll("OnGUI");
             GUI.EndFrame();
-            foreach (Coroutine c in coroutines.ToList())
-                if (c.endOfFrame && !c.finished) { c.endOfFrame = false; Resume(c); }
             FlushDestroys();
             Input.EndFrame();
             foreach (var load in sceneLoads.ToList())
@@ -260,7 +255,6 @@ namespace UnityEngine
         {
             var c = new Coroutine { owner = owner, name = name, root = routine };
             if (routine == null || !owner.gameObject.live) { c.finished = true; return c; }
-            c.stack.Push(routine);
             coroutines.Add(c);
             Resume(c);
             return c;
@@ -271,20 +265,14 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.Where(x => which(x)).ToList()) { c.finished = true; coroutines.Remove(c); }
         }
 
+        /// <summary>Runs the routine to its next yield: null waits a frame, WaitForSeconds scaled time.</summary>
         static void Resume(Coroutine c)
         {
-            while (c.stack.Count > 0 && !c.finished)
+            if (c.root.MoveNext())
             {
-                IEnumerator top = c.stack.Peek();
-                if (!top.MoveNext()) { c.stack.Pop(); continue; }
-                object y = top.Current;
-                if (y is IEnumerator) { c.stack.Push((IEnumerator)y); continue; }
-                c.resumeFrame = Time.frameCount + 1;
-                c.resumeTime = 0f;
-                if (y is WaitForSeconds) { c.resumeTime = Time.time + ((WaitForSeconds)y).seconds; c.resumeFrame = 0; }
-                else if (y is WaitForEndOfFrame) c.endOfFrame = true;
-                else if (y is Coroutine && !((Coroutine)y).finished) c.waitFor = (Coroutine)y;
-                else if (y is AsyncOperation && !((AsyncOperation)y).isDone) c.resumeFrame = Time.frameCount + 1;
+                var wait = c.root.Current as WaitForSeconds;
+                c.resumeFrame = wait == null ? Time.frameCount + 1 : 0;
+                c.resumeTime = wait == null ? 0f : Time.time + wait.seconds;
                 return;
             }
             c.finished = true;

@@ -26,10 +26,8 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetKey(string name) { return GetKey(Parse(name)); }
         public static bool GetKeyDown(string name) { return GetKeyDown(Parse(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(Parse(name)); }
         public static bool GetButtonDown(string name) { return buttonsDown.Contains(name); }
 
         public static float GetAxis(string name)
@@ -37,10 +35,7 @@ namespace UnityEngine
             float v;
             return axes.TryGetValue(name, out v) ? v : 0f;
         }
-        public static float GetAxisRaw(string name) { return GetAxis(name); }
 
-        public static bool anyKeyDown { get { return down.Count > 0; } }
-        public static bool anyKey { get { return held.Count > 0; } }
 
         /// <summary>Unity's key names: "space", "delete", "a", "9", "enter" (keypad).</summary>
         static KeyCode Parse(string name)
@@ -65,9 +60,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
 

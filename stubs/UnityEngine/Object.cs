@@ -30,10 +30,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, null, null, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, null, null, parent); }
 
         /// <summary>Destroys at the end of the frame, or after t seconds of scaled time.</summary>
         public static void Destroy(Object o, float t = 0f)
@@ -42,7 +39,6 @@ namespace UnityEngine
             Engine.ScheduleDestroy(o, t);
         }
 
-        public static void DestroyImmediate(Object o) { Engine.DestroyNow(o); }
 
         public static void DontDestroyOnLoad(Object o)
         {
