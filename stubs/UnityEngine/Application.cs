@@ -99,25 +99,17 @@ namespace UnityEngine
         static readonly HashSet<string> clicks = new HashSet<string>();
         /// <summary>Textures drawn during the last OnGUI pass.</summary>
         public static readonly List<Texture> Drawn = new List<Texture>();
-        static bool newFrame = true;
 
         /// <summary>Host: the button with this label is clicked during the next OnGUI pass.</summary>
         public static void Click(string text) { clicks.Add(text); }
 
         internal static void Reset() { clicks.Clear(); Drawn.Clear(); }
-        internal static void EndFrame() { clicks.Clear(); newFrame = true; }
+        internal static void BeginFrame() { Drawn.Clear(); }
+        internal static void EndFrame() { clicks.Clear(); }
 
-        public static bool Button(Rect position, string text)
-        {
-            if (newFrame) { Drawn.Clear(); newFrame = false; }
-            return clicks.Contains(text);
-        }
+        public static bool Button(Rect position, string text) { return clicks.Contains(text); }
 
-        public static void DrawTexture(Rect position, Texture image)
-        {
-            if (newFrame) { Drawn.Clear(); newFrame = false; }
-            Drawn.Add(image);
-        }
+        public static void DrawTexture(Rect position, Texture image) { Drawn.Add(image); }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

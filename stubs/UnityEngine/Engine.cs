@@ -79,6 +79,7 @@ namespace UnityEngine
                 if (i.repeat > 0f) i.due += i.repeat; else invokes.Remove(i);
                 Messages.Call(i.owner, i.method);
             }
+            GUI.BeginFrame();
             CallAll("OnGUI");
             GUI.EndFrame();
             FlushDestroys();
