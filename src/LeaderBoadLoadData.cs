@@ -48,7 +48,7 @@ public class LeaderBoadLoadData : MonoBehaviour
 		if (id == 1) {
 			LeaderBoardEndmission.instance.FindLeaderBoard ("BanhammerLevel");
 
-			int level = 18;
+			int level = PlayerPrefs.GetInt ("P_I_Level");
 
 			if (LeaderBoardEndmission.instance.m_SteamLeaderboard.ToString () == "1024111") {
 				LeaderBoardEndmission.instance.SetLeaderBoard (level);
@@ -63,7 +63,6 @@ public class LeaderBoadLoadData : MonoBehaviour
 		
 			int money = PlayerPrefs.GetInt ("P_I_Money", 1);
 
-			money = 19;
 			if (LeaderBoardEndmission.instance.m_SteamLeaderboard.ToString() == "1014321") {
 				LeaderBoardEndmission.instance.SetLeaderBoard (money);
 				LeaderBoardEndmission.instance.LoadLeaderBoardEntries ();

@@ -60,33 +60,38 @@ public class SteamJobsTests : GameTest
         Assert.Same(manager.forcusLeaderLevel, es.currentSelectedGameObject);
         Assert.Equal("0//0", Row(data, 1)); // the download at 0.5 s came before the upload
 
-        data.Leaderboard(1); // uploads 18, below the best 25, and downloads the top ten
+        data.Leaderboard(1); // uploads the saved 25 again and downloads the top ten
         Engine.Step();
         data.Leaderboard(1); // shows what the last download brought
         Assert.Equal("1/Player/25", Row(data, 1));
         Assert.Equal("0//0", Row(data, 2));
     }
 
-    [Fact] // job 12: the money board is a board of its own, used only once its handle is found
+    [Fact] // job 12: the money board is a board of its own, used only once its handle is found; each button uploads the saved value
     public void MoneyButtonFindsTheMoneyBoardFirstThenUploadsToItAlone()
     {
         World.Make<LeaderBoardEndmission>("SteamLeaderBoard");
         Engine.Run(0.6f);
         LeaderBoadLoadData data = Screen();
+        PlayerPrefs.SetInt("P_I_Money", 5555);
+        PlayerPrefs.SetInt("P_I_Level", 7);
 
         data.Leaderboard(2); // the handle is still the level board's: only a find
         Engine.Step();
-        data.Leaderboard(2); // money board found: 19 uploaded and downloaded
+        data.Leaderboard(2); // money board found: 5555 uploaded and downloaded
+        Engine.Step();
+        PlayerPrefs.SetInt("P_I_Money", 300);
+        data.Leaderboard(2); // 300 uploaded, below the best
         Engine.Step();
         data.Leaderboard(2);
-        Assert.Equal("1/Player/19", Row(data, 1));
+        Assert.Equal("1/Player/5555", Row(data, 1));
 
         data.Leaderboard(1); // back to the level board: nothing of the money board is uploaded there
         Engine.Step();
         data.Leaderboard(1);
         Engine.Step();
         data.Leaderboard(1);
-        Assert.Equal("1/Player/18", Row(data, 1));
+        Assert.Equal("1/Player/7", Row(data, 1));
     }
 
     [Fact] // job 13
