@@ -342,10 +342,8 @@ public class Player : MonoBehaviour
                     pos.z = transform.position.z;
 
                     // Copying the player's x scale of 1 or -1 mirrors the grenade to the facing
-                    // side. The field then points at the spawned instance, which the next throw
-                    // spawns from.
-                    grenade.transform.localScale = transform.localScale;
-                    grenade = Spawner.Spawn(grenade, pos, Quaternion.identity);
+                    // side. Every throw spawns from the prefab in the field.
+                    Spawner.Spawn(grenade, pos, Quaternion.identity).transform.localScale = transform.localScale;
                 }
             }
         }

@@ -62,19 +62,24 @@ public class PlayerControlTests : GameTest
         Engine.Run(0.6f);
         Assert.Equal(1, ActiveSlot(p));
 
-        // G throws a grenade from above the player, mirrored to its facing, through Spawner.
-        Assert.Equal(2, p.grenadeCount);
-        World.Tap(KeyCode.G);
-        Assert.Equal(1, p.grenadeCount);
-        Assert.Contains("ThrowGrenade", anim.Triggers);
-        GameObject thrown = p.grenade;
-        Assert.Equal("Grenade(Clone)", thrown.name);
-        Assert.Equal(0.6f, thrown.transform.position.x, 3);
-        Assert.Equal(2f, thrown.transform.position.y, 3);
-        Assert.Equal(0.5f, thrown.transform.position.z, 3);
-        Assert.Equal(-1f, thrown.transform.localScale.x);
-        Engine.Step();
-        Assert.Equal("1", scene.txtGrenade[1].text);
+        // G throws a grenade from above the player, mirrored to its facing, through Spawner; each
+        // throw copies the prefab, even once the copy before it has removed itself.
+        p.grenade.AddComponent<DestroyAfterSecond>().second = 1f;
+        for (int left = 1; left >= 0; left--)
+        {
+            World.Tap(KeyCode.G);
+            Assert.Equal(left, p.grenadeCount);
+            Assert.Contains("ThrowGrenade", anim.Triggers);
+            GameObject thrown = GameObject.Find("Grenade(Clone)");
+            Assert.True(thrown.activeSelf);
+            Assert.Equal(0.6f, thrown.transform.position.x, 3);
+            Assert.Equal(2f, thrown.transform.position.y, 3);
+            Assert.Equal(0.5f, thrown.transform.position.z, 3);
+            Assert.Equal(-1f, thrown.transform.localScale.x);
+            Engine.Run(1.1f);
+            Assert.False(thrown);
+        }
+        Assert.Equal("0", scene.txtGrenade[1].text);
     }
 
     [Fact]
