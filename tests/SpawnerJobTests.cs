@@ -168,17 +168,21 @@ public class SpawnerJobTests : GameTest
     [Fact] // job 25
     public void BunkerBreaksAfterItsHitsAndComesBack()
     {
-        Bunker b = Rig.Build<Bunker>("bunker", x =>
+        Bunker prefab = Rig.Build<Bunker>("bunker", x =>
         {
             x.healthBar = Rig.Child(x, "bar").AddComponent<SpriteRenderer>();
             x.animator = x.gameObject.AddComponent<Animator>();
             x.timeRecycle = 3;
         });
+        Engine.MakeAsset(prefab.gameObject);
+        Bunker b = UnityEngine.Object.Instantiate(prefab), other = UnityEngine.Object.Instantiate(prefab);
         Engine.Step();
         Collider player = Rig.Tagged("Player");
         Rig.Enter(b, player);
         Assert.Equal(9, b.currentHealth);
         Assert.Equal(0.1f, b.healthBar.transform.localScale.x, 4); // drawn before the hit: 10 * 0.01
+        Assert.Equal(Color.Lerp(Color.green, Color.red, 0.9f), b.healthBar.material.color);
+        Assert.Equal(Color.white, other.healthBar.material.color); // the other bunker's bar keeps its own colour
         for (int i = 0; i < 9; i++) Rig.Enter(b, player);
         Assert.True(b.animator.GetBool("b_bunker_destroyed") && !b.isShoot);
         Engine.Run(4.9f);

@@ -112,6 +112,9 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
+        public Material() { }
+        /// <summary>A copy of source, with its color and parameters.</summary>
+        public Material(Material source) { color = source.color; floats = new Dictionary<string, float>(source.floats); colors = new Dictionary<string, Color>(source.colors); }
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }

@@ -77,6 +77,8 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (var pair in map.ToList())
                 if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
+            // As renderer.material in Unity, each renderer of the copy has a material of its own.
+            foreach (Renderer r in map.Values.OfType<Renderer>()) r.material = new Material(r.material);
             if (position.HasValue) copy.transform.position = position.Value;
             if (rotation.HasValue) copy.transform.rotation = rotation.Value;
             if (parent != null) copy.transform.SetParent(parent, false);
