@@ -39,7 +39,7 @@ public class LanguageJobTests : GameTest
     }
 
     [Fact]
-    public void DropdownSwitchRefreshesEveryOpenPanelOfTheScene()
+    public void DropdownSwitchRefreshesEveryPanelOfTheSceneOpenOrClosed()
     {
         GameObject canvas = World.Inactive("Canvas");
         canvas.AddComponent<LanguageDefault>();
@@ -51,12 +51,17 @@ public class LanguageJobTests : GameTest
         menu.txt_exit = text("exit");
         GameObject solo = World.Inactive("Solo", canvas.transform);
         solo.AddComponent<LanguageOnePlayer>().txt_play = World.Make<Text>("txt_play", solo.transform);
+        GameObject exit = World.Inactive("Exit_Panel", canvas.transform);
+        ConfirmExitGame confirm = exit.AddComponent<ConfirmExitGame>();
+        confirm.btn_yes = World.Make<Button>("yes", exit.transform);
+        confirm.txt_title = text("title"); confirm.txt_yes = text("yes"); confirm.txt_no = text("no"); confirm.txt_note = text("note");
         DropDownLanguage dropdown = World.Make<DropDownLanguage>("Language_List", canvas.transform);
         foreach (Transform t in canvas.transform) t.gameObject.SetActive(true);
         options.SetActive(true);
         canvas.SetActive(true);
         Engine.Step();
         Assert.Equal("Options", menu.txt_option.text);
+        exit.SetActive(false); // the pause menu's exit panel, opened once and closed
 
         // The dropdown's index 9 is German; a panel two levels down and one with a private
         // refresh both follow.
@@ -65,14 +70,15 @@ public class LanguageJobTests : GameTest
         Assert.Equal("Beenden", menu.txt_exit.text);
         Assert.Equal("Spielen", solo.GetComponent<LanguageOnePlayer>().txt_play.text);
 
-        // Another index keeps German but still refreshes; a closed panel catches up when it opens.
+        // Another index keeps German but still refreshes; closed panels follow as well.
         solo.SetActive(false);
         menu.txt_resume.text = "";
         dropdown.ChangeLanguage(-1);
         Assert.Equal("Fortsetzen", menu.txt_resume.text);
         dropdown.ChangeLanguage(2);
-        Assert.Equal("Spielen", solo.GetComponent<LanguageOnePlayer>().txt_play.text);
         solo.SetActive(true);
+        exit.SetActive(true);
         Assert.Equal("プレイ", solo.GetComponent<LanguageOnePlayer>().txt_play.text);
+        Assert.Equal("確認", confirm.txt_title.text);
     }
 }

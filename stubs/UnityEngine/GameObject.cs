@@ -73,7 +73,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            Messages.Send(this, methodName, value, value != null);
+            if (activeInHierarchy) Messages.Send(this, methodName, value, value != null);
         }
         public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
