@@ -55,10 +55,8 @@ public class Bunker : MonoBehaviour {
 
     public void TakeDamage(int mount)
     {
-        // The bar is drawn before the subtraction, so it always shows the health from before the
-        // hit.
-        UpdateHealthBar();
         currentHealth -= mount;
+        UpdateHealthBar();
         
     }
 
@@ -83,6 +81,7 @@ public class Bunker : MonoBehaviour {
     {
         isShoot = true;
         currentHealth = startHealth;
+        UpdateHealthBar();
         gameObject.SetActive(true);
     }
 

@@ -180,8 +180,8 @@ public class SpawnerJobTests : GameTest
         Collider player = Rig.Tagged("Player");
         Rig.Enter(b, player);
         Assert.Equal(9, b.currentHealth);
-        Assert.Equal(0.1f, b.healthBar.transform.localScale.x, 4); // drawn before the hit: 10 * 0.01
-        Assert.Equal(Color.Lerp(Color.green, Color.red, 0.9f), b.healthBar.material.color);
+        Assert.Equal(0.09f, b.healthBar.transform.localScale.x, 4); // drawn after the hit: 9 * 0.01
+        Assert.Equal(Color.Lerp(Color.green, Color.red, 0.91f), b.healthBar.material.color);
         Assert.Equal(Color.white, other.healthBar.material.color); // the other bunker's bar keeps its own colour
         for (int i = 0; i < 9; i++) Rig.Enter(b, player);
         Assert.True(b.animator.GetBool("b_bunker_destroyed") && !b.isShoot);
