@@ -25,6 +25,10 @@ public class SharkBullet : MonoBehaviour {
     }
     void DestroyBullet()
     {
+        // Only the first end counts: a second hit or the lifetime in the same frame makes no more
+        // explosions before the deferred Destroy.
+        if (count > 0) return;
+        count++;
         // The explosion is created before the bullet is destroyed, while its position is still
         // available.
         Instantiate(explore, transform.position, Quaternion.identity);
