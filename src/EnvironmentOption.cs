@@ -65,11 +65,14 @@ public class EnvironmentOption : MonoBehaviour
     {
 
         PlayerPrefs.SetInt("p_dayOption", (int)value);
-        // A value of 0 sets night; day is never set back to true here, so 1 keeps whatever isDay
-        // already is.
+        // A value of 0 sets night; 1 sets day again.
         if ((int)value < 1)
         {
             StaticEnvironment.isDay = false;
+        }
+        else
+        {
+            StaticEnvironment.isDay = true;
         }
       
     }

@@ -159,6 +159,8 @@ public class OptionJobTests : GameTest
         Assert.Equal(0.9f, Terrain.activeTerrain.detailObjectDensity);
         Assert.Equal(0, PlayerPrefs.GetInt("p_dayOption"));
         Assert.False(StaticEnvironment.isDay);
+        o.daySlider.value = 1f;
+        Assert.True(StaticEnvironment.isDay);
     }
 
     [Fact] // job 9
