@@ -38,14 +38,16 @@ public class Play_select_two_player : MonoBehaviour
 
     void OnEnable()
     {
-        // The highlights of the player 1/2 buttons are not reset here, so they can show player 2
-        // while clicks go to player 1.
+        // The highlights of the player 1/2 buttons are reset with it, so they show who clicks go to.
         isPlayer1 = true;
+        gameObject.transform.GetChild(5).GetChild(1).gameObject.SetActive(true);
+        gameObject.transform.GetChild(6).GetChild(1).gameObject.SetActive(false);
         ChangeLanguage();
         audios = gameObject.GetComponent<AudioSource>();
 
-            // Companion resets to off each time the screen opens, whatever the toggle shows.
+            // Companion resets to off each time the screen opens, and the toggle with it.
             StaticClass.isCompanion = false;
+            toggle.isOn = false;
         // A missing key reads as 0, so all level-gated choices start locked.
         level = PlayerPrefs.GetInt("P_I_Level");
         // Same thresholds as the solo screen: elephant at 5, shark at 7, companion at 3.

@@ -197,7 +197,7 @@ public class MainMenuJobTests : GameTest
     [Fact] // job 4
     public void CoopPlaySavesBothPicksAndLoadsGameplay()
     {
-        PlayerPrefs.SetInt("P_I_Level", 1);
+        PlayerPrefs.SetInt("P_I_Level", 3);
         Button[] slots;
         Play_select_two_player p = Coop(out slots);
         Assert.Equal(Language.Get("Player") + "2", p.txt_player2.text);
@@ -209,6 +209,9 @@ public class MainMenuJobTests : GameTest
         slots[2].Click();
         Assert.Equal(new[] { false, true, false, false, false }, Marks(slots, 1));
         Assert.Equal(new[] { false, false, true, false, false }, Marks(slots, 0));
+        p.toggle.isOn = true; // reopened: highlight, toggle and flag agree
+        p.gameObject.SetActive(false); p.gameObject.SetActive(true);
+        Assert.Equal(new[] { true, false, StaticClass.isCompanion }, new[] { p.transform.GetChild(5).GetChild(1).gameObject.activeSelf, p.transform.GetChild(6).GetChild(1).gameObject.activeSelf, p.toggle.isOn });
         p.SelectCharacter();
         Engine.Step();
         Assert.Equal("Player_02", PlayerPrefs.GetString("P_S_Player1"));
