@@ -41,9 +41,9 @@ public class Play_select_panel : MonoBehaviour
         // hidden.
         ChangeLanguage();
         
-            // Companion resets to off each time the screen opens, whatever the toggle shows, until
-            // the toggle changes again.
+            // Companion resets to off each time the screen opens, and the toggle with it.
             StaticClass.isCompanion = false;
+            toggle.isOn = false;
         
         
         //unlock by level user

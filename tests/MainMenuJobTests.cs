@@ -187,6 +187,9 @@ public class MainMenuJobTests : GameTest
         Assert.Equal(new[] { false, false, false, true, false }, Marks(slots, 0));
         p.toggle.isOn = true;
         Assert.True(StaticClass.isCompanion);
+        p.gameObject.SetActive(false); p.gameObject.SetActive(true); // reopened: the toggle shows the reset companion
+        Assert.False(p.toggle.isOn);
+        p.toggle.isOn = true;
         p.btn_Play_click();
         Engine.Step();
         Assert.Equal("Player_04", PlayerPrefs.GetString("P_S_Player1"));
