@@ -130,12 +130,14 @@ public class Achieve : MonoBehaviour
     }
 
     /// <summary>
-    /// Updates memory only; nothing is written to PlayerPrefs here.
+    /// Saves the claimed state as ListQuest.ClarmReward does.
     /// </summary>
     public void ReWard(string key)
     {
         mProps[key].mReward = 2;
         mProps[key].mIsActive = false;
+        PlayerPrefs.SetString(key, "False");
+        PlayerPrefs.SetString(key + "reward", "2");
     }
 
     /// <summary>

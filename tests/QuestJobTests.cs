@@ -65,5 +65,10 @@ public class QuestJobTests : GameTest
         achieve.ActiveNextQuest();
         Assert.False(achieve.mProps["enemy1_1"].mIsActive);
         Assert.True(achieve.mProps["Monster_02_1"].mIsActive);
+
+        achieve.ReWard("Monster_02");
+        Engine.Run(1.1f);
+        Assert.Equal(2, achieve.mProps["Monster_02"].mReward);
+        Assert.False(achieve.mProps["Monster_02"].mIsActive);
     }
 }
