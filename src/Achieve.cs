@@ -21,6 +21,12 @@ public class Achieve : MonoBehaviour
     }
     public void Awake()
     {
+        // A copy that comes with a later load of the scene leaves the kept one in place.
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         DontDestroyOnLoad(this);
         // Defaults must be defined before CountA, which overwrites them with any saved state.
         mProps = new Dictionary<string, Property>();

@@ -37,6 +37,7 @@ public class QuestJobTests : GameTest
         Engine.Run(1.1f);
 
         // What a new game reads back from the saved keys.
+        Achieve.Instance = null;
         var saved = StartAchieve().mProps;
         Assert.False(saved["enemy1"].mIsActive);
         Assert.Equal(2, saved["enemy1"].mReward);
@@ -58,6 +59,8 @@ public class QuestJobTests : GameTest
         Engine.Step();
         Assert.Equal(1, achieve.mProps["Monster_02"].mReward);
         Assert.Equal("1", PlayerPrefs.GetString("Monster_02reward"));
+        Assert.True(StartAchieve() == null);
+        Assert.Same(achieve, Achieve.Instance);
 
         achieve.ProcessQuest("Monster_02", 1);
         Assert.Equal(5, achieve.mProps["Monster_02"].mValue);
