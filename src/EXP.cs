@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
 /// Player experience and level, saved in PlayerPrefs. arrayExp[level-1] is the experience needed to
-/// leave that level.
+/// leave that level; the last entry's level, arrayExp.Length, is the highest.
 /// </summary>
 public class EXP : MonoBehaviour {
 
@@ -64,8 +64,8 @@ public class EXP : MonoBehaviour {
     /// </summary>
     private void Level_Up()
     {
-        // Throws once the level goes past arrayExp.Length.
-        if (this.exp_current >= this.arrayExp[level_current - 1])
+        // The level stops at arrayExp.Length; there experience keeps adding up.
+        if (level_current < arrayExp.Length && this.exp_current >= this.arrayExp[level_current - 1])
         {
             this.exp_current = exp_current - arrayExp[level_current - 1];
             StaticClass.isLevelUp = true;

@@ -65,6 +65,11 @@ public class ProgressJobTests : GameTest
         Engine.Run(9f);
         Assert.False(ui.level_up.activeSelf);
         Assert.False(panel.Start_particle.activeSelf);
+
+        EXP.instance.AddExp(180);
+        EXP.instance.AddExp(300);
+        Assert.Equal(3, PlayerPrefs.GetInt("P_I_Level"));
+        Assert.Equal(300, PlayerPrefs.GetInt("p_Exp"));
     }
 
     [Fact]
