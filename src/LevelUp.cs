@@ -62,7 +62,7 @@ public class LevelUp : MonoBehaviour
 		} else {
 			// This loops through as many levels as the bonus covers, and expBonus is cleared only
 			// when the remainder fits.
-			int tmp = (int)((value - 1) * currentLevel * expLevelUp);
+			int tmp = expbonus + currentExp - currentLevel * expLevelUp;
 			currentLevel += 1;
 			Debug.Log ("Level current = " + currentLevel);
 			currentExp = 0;
