@@ -117,7 +117,7 @@ public class InitializePlayerPrefs : MonoBehaviour {
 			
 			PlayerPrefs.SetInt ("p_I_Q1_Takedown20Criminals", 0);
 			PlayerPrefs.SetInt ("p_I_Q1_Rescuse", 0);
-			PlayerPrefs.GetInt ("p_I_Q6_Destruction", 0);
+			PlayerPrefs.SetInt ("p_I_Q6_Destruction", 0);
 			
 			//collected item, quest
 			for (int i = 0; i < 8; i++) {
