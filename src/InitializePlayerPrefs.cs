@@ -50,12 +50,6 @@ public class InitializePlayerPrefs : MonoBehaviour {
 			PlayerPrefs.SetString ("P_S_SMG2", "101");
 			PlayerPrefs.SetString ("P_S_Pistol2", "201");
 			PlayerPrefs.SetString ("P_S_Knife2", "301");
-			// Setting the flag before the remaining keys means a crash in between leaves a save
-			// missing them yet never reinitialized.
-			PlayerPrefs.SetInt("P_I_FirstPlay", 1);
-			
-			//variable check first playing Game
-			PlayerPrefs.Save();
 			// -1 makes the first collected story item count as 0.
 			PlayerPrefs.SetInt("P_Story_Player", -1);
 			
@@ -128,6 +122,9 @@ public class InitializePlayerPrefs : MonoBehaviour {
 			// The bought list is a dot-terminated list of weapon ids matching the default weapons
 			// above.
 			PlayerPrefs.SetString("P_S_ListBought","301.201.101.");
+			//variable check first playing Game
+			PlayerPrefs.SetInt("P_I_FirstPlay", 1);
+			PlayerPrefs.Save();
 			firstPlay = 1;
 		}
 	}
