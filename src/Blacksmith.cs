@@ -83,6 +83,8 @@ public class Blacksmith : MonoBehaviour
         money = PlayerPrefs.GetInt("P_I_Money");
         goldOre = PlayerPrefs.GetInt("P_I_GoldOre");
         ironOre = PlayerPrefs.GetInt("P_I_IronOre");
+        // OnEnable runs before Start, so the count is read here too for the first opening.
+        createWeapontimes = PlayerPrefs.GetInt("P_I_CreateWeapon");
         UpdateText();
         this.ChangeSell();
         iscraft = true;

@@ -263,6 +263,17 @@ public class ShopJobTests : GameTest
     }
 
     [Fact]
+    public void ForgeFirstOpenedWithFiveMadeShowsTheSellPanel()
+    {
+        GameplayScene.Build();
+        PlayerPrefs.SetInt("P_I_CreateWeapon", 5);
+        Blacksmith bs = BuildForge(out TriggerBlacksmith stall, out Collider player);
+        stall.SendMessage("OnTriggerEnter", player);
+        World.Tap(KeyCode.E);
+        Assert.True(bs.panelSell.activeSelf && !bs.panelCreate.activeSelf);
+    }
+
+    [Fact]
     public void CraftingNeedsEveryCostAndGivesOnlyUnmadeWeapons()
     {
         GameplayScene.Build();
