@@ -14,7 +14,7 @@ public class ChangeImageWeapon : MonoBehaviour {
 		// Loads all sprites under Resources/art/weapons once. LoadAgain needs this to have run
 		// before it is called.
 		sprites = Resources.LoadAll<Sprite>("art/weapons");
-		weapon =  gameObject.GetComponent<Sprite> ();
+		weapon = myImageComponent.sprite;
 
 		LoadAgain ("101");
 	}
