@@ -97,7 +97,7 @@ public class Blacksmith : MonoBehaviour
     void OnDisable()
     {
         this.HideOpject();
-        this.HideOObjectSuccess();
+        createSuccess.SetActive(false);
         this.isCreate = false;
     }
 
