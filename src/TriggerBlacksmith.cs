@@ -51,7 +51,7 @@ public class TriggerBlacksmith : MonoBehaviour {
 				blackSmith.SetActive (false);
 				Time.timeScale = 1;
 				ActiMiniMapInterac (true);
-				isBlacksmith = !isBlacksmith;
+				isBlacksmith = false;
 			}
 		}
 	}
