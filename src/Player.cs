@@ -814,7 +814,7 @@ public class Player : MonoBehaviour
             CanvasShop.SetActive(true);
             d = 1;
             EventSystem.current.SetSelectedGameObject(forcusShop);
-            ActiMiniMapInterac(true);
+            ActiMiniMapInterac(false);
 
         }
 
