@@ -443,7 +443,12 @@ public class Player : MonoBehaviour
                     else
                     {
                         anim.SetFloat("Speed", 0);
-                        audios.Stop();
+                        // Stops only while the footstep loop plays (a one-shot does not count), so
+                        // standing still no longer cuts the hurt sound every physics step.
+                        if (audios.isPlaying)
+                        {
+                            audios.Stop();
+                        }
                     }
 
                     if (moveX * rb.velocity.x < maxSpeed)
