@@ -33,7 +33,7 @@ public class btn_heli_tele : MonoBehaviour {
 	}
 	public void btn_heli_tele_click()
 	{
-		StaticClass.isTele = true;
+		StaticClass.isTele = false;
 		lockPanel.SetActive (true);
 		// The click shows the lock full and restarts the timer from 0.
 		imageLockPanel.fillAmount = 1;

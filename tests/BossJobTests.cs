@@ -198,5 +198,9 @@ public class BossJobTests : GameTest
         Assert.False(lockPanel.activeSelf);
         World.Tap(KeyCode.B);
         Assert.Equal(2, anim.Triggers.Count);
+        // The button's own press locks it full and counts down the same wait.
+        btn.btn_heli_tele_click();
+        Engine.Run(9, 0.1f);
+        Assert.Equal(0.95f, lockPanel.GetComponent<Image>().fillAmount, 2);
     }
 }
