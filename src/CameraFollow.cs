@@ -17,8 +17,8 @@ public class CameraFollow : MonoBehaviour {
 
     void FindPlayer()
     {
-        // If no object is tagged Player, Find returns null and the .gameObject call throws.
-        playerTransform = GameObject.FindGameObjectWithTag("Player").gameObject;
+        // If no object is tagged Player, Find returns null and the next physics step searches again.
+        playerTransform = GameObject.FindGameObjectWithTag("Player");
     }
 	
 	// Update is called once per frame

@@ -46,8 +46,9 @@ public class PlayerLifeJobTests : GameTest
         PlayerPrefs.SetInt("P_I_Level", 5);
         Sprite[] sprites = Sprites();
         AddAvatar(scene.avatar[1], sprites);
-        World.Make<SpawnPlayer>("SpawnPlayer");
         Transform cam = World.Make<CameraFollow>("Main Camera").transform;
+        Engine.Step(); // the camera steps before any player exists
+        World.Make<SpawnPlayer>("SpawnPlayer");
         GameObject follow = World.Inactive("AnimalCamera");
         Transform elephant = new GameObject("Elephant").transform;
         elephant.position = new Vector3(10, 0, 10);
