@@ -252,6 +252,7 @@ public class OptionMenu : MonoBehaviour
         is_Exit = false;
         intro = true;
         isCustom = false;
+        ActiMiniMapInterac(true);
         Option_Panel.SetActive(false);
         Time.timeScale = 1;
     }

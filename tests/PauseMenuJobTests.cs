@@ -74,6 +74,9 @@ public class PauseMenuJobTests : GameTest
         Assert.True(m.Option_Panel.activeSelf && Time.timeScale == 0);
         World.Tap(KeyCode.Escape);
         Assert.True(!m.Option_Panel.activeSelf && Time.timeScale == 1);
+        World.Tap(KeyCode.Escape);
+        m.btn_Resume.Click();
+        Assert.True(minimapButton.activeSelf && Time.timeScale == 1);
 
         Camera minimap = m.minimapCamera.GetComponent<Camera>();
         World.Tap(KeyCode.Equals);
