@@ -249,7 +249,7 @@ public class OptionMenu : MonoBehaviour
     }
     void btn_Resume_click()
     {
-        is_Exit = false;
+        is_Exit = is_Sound = is_Environment = false;
         intro = true;
         isCustom = false;
         ActiMiniMapInterac(true);

@@ -74,6 +74,8 @@ public class PauseMenuJobTests : GameTest
         Assert.True(m.Option_Panel.activeSelf && Time.timeScale == 0);
         World.Tap(KeyCode.Escape);
         Assert.True(!m.Option_Panel.activeSelf && Time.timeScale == 1);
+        World.Tap(KeyCode.JoystickButton1); // back in play: no panel left by Escape reopens the menu
+        Assert.False(m.Option_Panel.activeSelf);
         World.Tap(KeyCode.Escape);
         m.btn_Resume.Click();
         Assert.True(minimapButton.activeSelf && Time.timeScale == 1);
