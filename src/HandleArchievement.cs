@@ -210,6 +210,7 @@ class HandleArchievement : MonoBehaviour
 		new Achievement_t(Achievement.AC_100Knife, "A cure for all This ", "Finish the game"),
 		
 		new Achievement_t(Achievement.AC_Kill100Shotgun1, "Body Piles", "Kill 100 Monsters"),
+		new Achievement_t(Achievement.AC_Kill100Shotgun2, "Body Piles", "Kill 100 Monsters"),
 		new Achievement_t(Achievement.AC_Kill100BHSmg, "Better Keep Your Head Down", "Unlock the first sniper"),
 		new Achievement_t(Achievement.AC_Kill100BhHeavy, "Assault Rilfe", "Unlock the final gun in the game"),
 		

@@ -126,5 +126,9 @@ public class SteamJobsTests : GameTest
         Engine.Step();
         Assert.Equal(20, SteamUserStats.StoredStats["st_Destroy20Bunkers"]);
         Assert.Equal(new[] { "AC_Destroy20bunkers" }, SteamUserStats.StoredAchievements);
+
+        for (int i = 0; i < 100; i++) achievements.SendMessage("OnGameStateChange", EClientGameState.AC_Kill100Shotgun2);
+        Engine.Step();
+        Assert.Contains("AC_Kill100Shotgun2", SteamUserStats.StoredAchievements);
     }
 }
