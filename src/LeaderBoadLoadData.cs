@@ -16,8 +16,8 @@ public class LeaderBoadLoadData : MonoBehaviour
 	public LeaderboardEntry_t[] leaderboard = new LeaderboardEntry_t[10];
 	void Start()
 	{
-		// This shares the singleton's array, so later downloads land here too, but the text
-		// refreshes only when LoadLeaderBoard runs again.
+		// This shares the singleton's array, so later downloads land here too, and each download
+		// runs LoadLeaderBoard again.
 		leaderboard = LeaderBoardEndmission.instance.leaderboard;
 		LoadLeaderBoard ();
 
@@ -41,7 +41,8 @@ public class LeaderBoadLoadData : MonoBehaviour
 
 	/// <summary>
 	/// An id of 1 selects the level board and any other id selects the money board. Upload and
-	/// reload run only when the found handle matches the expected value.
+	/// reload run at once only when the found handle matches the expected value; otherwise the
+	/// score goes up, and the entries come down, when the find result arrives.
 	/// </summary>
 	public void Leaderboard(int id)
 	{
@@ -56,6 +57,8 @@ public class LeaderBoadLoadData : MonoBehaviour
 
 				leaderboard = LeaderBoardEndmission.instance.leaderboard;
 				LoadLeaderBoard();
+			} else {
+				LeaderBoardEndmission.instance.score = level;
 			}
 		} else 
 		{
@@ -68,6 +71,8 @@ public class LeaderBoadLoadData : MonoBehaviour
 				LeaderBoardEndmission.instance.LoadLeaderBoardEntries ();
 				leaderboard = LeaderBoardEndmission.instance.leaderboard;
 				LoadLeaderBoard();
+			} else {
+				LeaderBoardEndmission.instance.score = money;
 			}
 		}
 	}

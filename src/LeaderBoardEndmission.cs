@@ -19,7 +19,8 @@ public class LeaderBoardEndmission : MonoBehaviour
 	private CallResult<LeaderboardFindResult_t> LeaderboardFindResult;
 	private CallResult<LeaderboardScoreUploaded_t> LeaderboardScoreUploaded;
 
-	private int score;
+	// The score that goes up once the board being found is found; -1 for none.
+	internal int score = -1;
 	private float time;
 	private float t;
 	void Awake()
@@ -82,7 +83,8 @@ public class LeaderBoardEndmission : MonoBehaviour
 		LeaderboardScoreUploaded = CallResult<LeaderboardScoreUploaded_t>.Create(OnLeaderboardScoreUploaded);
 		LeaderboardScoresDownloaded = CallResult<LeaderboardScoresDownloaded_t>.Create(OnLeaderboardScoresDownloaded);
 
-		// This runs after half a second with whatever m_SteamLeaderboard holds by then.
+		// This runs after half a second with whatever m_SteamLeaderboard holds by then; the find
+		// result downloads the entries again, so a find that comes later still loads them.
 		Invoke ("LoadLeaderBoardEntries", 0.5f);
 	}
 	void OnLeaderboardFindResult( LeaderboardFindResult_t pCallback, bool bIOFailure ) 
@@ -90,6 +92,9 @@ public class LeaderBoardEndmission : MonoBehaviour
 		// The handle changes only when the board is found; otherwise the previous handle stays.
 		if (pCallback.m_bLeaderboardFound != 0) {
 			m_SteamLeaderboard = pCallback.m_hSteamLeaderboard;
+			if (score >= 0)
+				SetLeaderBoard (score);
+			LoadLeaderBoardEntries ();
 		}
 	}
 	public static LeaderBoardEndmission instance = null;
@@ -108,6 +113,8 @@ public class LeaderBoardEndmission : MonoBehaviour
 		// the result in a later Update.
 		SteamAPICall_t hSteamAPICall = SteamUserStats.FindLeaderboard( leaderboardName );
 		LeaderboardFindResult.Set( hSteamAPICall );
+		// Set drops an earlier find's result, so the score kept for that find goes too.
+		score = -1;
 	}
 
 	void OnLeaderboardScoreUploaded( LeaderboardScoreUploaded_t pCallback, bool bIOFailure )
@@ -165,6 +172,10 @@ public class LeaderBoardEndmission : MonoBehaviour
 			}
 		}
 		m_SteamLeaderboardEntries = pCallback.m_hSteamLeaderboardEntries;
+		// An open leaderboard screen shows the entries as they arrive.
+		LeaderBoadLoadData screen = FindObjectOfType<LeaderBoadLoadData> ();
+		if (screen != null)
+			screen.LoadLeaderBoard ();
 	}
 
 }

@@ -61,8 +61,7 @@ public class SteamJobsTests : GameTest
         Assert.Equal("0//0", Row(data, 1)); // the download at 0.5 s came before the upload
 
         data.Leaderboard(1); // uploads the saved 25 again and downloads the top ten
-        Engine.Step();
-        data.Leaderboard(1); // shows what the last download brought
+        Engine.Run(0.04f);   // shown as the download arrives
         Assert.Equal("1/Player/25", Row(data, 1));
         Assert.Equal("0//0", Row(data, 2));
     }
@@ -76,21 +75,16 @@ public class SteamJobsTests : GameTest
         PlayerPrefs.SetInt("P_I_Money", 5555);
         PlayerPrefs.SetInt("P_I_Level", 7);
 
-        data.Leaderboard(2); // the handle is still the level board's: only a find
-        Engine.Step();
-        data.Leaderboard(2); // money board found: 5555 uploaded and downloaded
-        Engine.Step();
+        data.Leaderboard(2); // the handle is still the level board's: 5555 goes up once the money board is found
+        Engine.Run(0.04f);
+        Assert.Equal("1/Player/5555", Row(data, 1));
         PlayerPrefs.SetInt("P_I_Money", 300);
         data.Leaderboard(2); // 300 uploaded, below the best
-        Engine.Step();
-        data.Leaderboard(2);
+        Engine.Run(0.04f);
         Assert.Equal("1/Player/5555", Row(data, 1));
 
         data.Leaderboard(1); // back to the level board: nothing of the money board is uploaded there
-        Engine.Step();
-        data.Leaderboard(1);
-        Engine.Step();
-        data.Leaderboard(1);
+        Engine.Run(0.04f);
         Assert.Equal("1/Player/7", Row(data, 1));
     }
 
