@@ -12,6 +12,13 @@ public class LeaderBoardUpdate : MonoBehaviour
 	}
 	void Leader()
 	{
+		// The leaderboard screen may have left the money board selected, or the find may not have
+		// come yet: then the level board is found first and the score goes up when it is.
+		if (LeaderBoardEndmission.instance.m_SteamLeaderboard.ToString () != "1024111") {
+			LeaderBoardEndmission.instance.FindLeaderBoard ("BanhammerLevel");
+			LeaderBoardEndmission.instance.score = score;
+			return;
+		}
 		LeaderBoardEndmission.instance.SetLeaderBoard (score);
 	}
 }

@@ -83,6 +83,9 @@ public class SteamJobsTests : GameTest
         Engine.Run(0.04f);
         Assert.Equal("1/Player/5555", Row(data, 1));
 
+        World.Make<LeaderBoardUpdate>("EndMission"); // a mission ends with the money board selected: 7 goes to the level board
+        Engine.Run(1.1f);
+        PlayerPrefs.SetInt("P_I_Level", 3);
         data.Leaderboard(1); // back to the level board: nothing of the money board is uploaded there
         Engine.Run(0.04f);
         Assert.Equal("1/Player/7", Row(data, 1));
