@@ -8,7 +8,7 @@ public class BecameVisible : MonoBehaviour {
 	void Awake()
     {
 		// Needs a parent. It controls the parent's first child, which may be this object itself.
-		mainGameObject = (GameObject)gameObject.transform.parent.GetChild (0).gameObject;
+		mainGameObject = gameObject.transform.parent.GetChild (0).gameObject;
 	}
 
    /// <summary>
