@@ -59,8 +59,8 @@ public class Animal_envaironment : MonoBehaviour {
     void Flip()
     {
         isFlip = !isFlip;
-        Vector3 vel = transform.localScale;
-        vel.x *= -1;
-        transform.localScale = vel;
+        Vector3 scale = transform.localScale;
+        scale.x *= -1;
+        transform.localScale = scale;
     }
 }
