@@ -74,7 +74,7 @@ public class CloseDoor4 : MonoBehaviour {
 	{
 		// The integer Range excludes its max, so the helicopter appears 2 to 11 units on the +x
 		// side.
-		int temp = Random.Range (2, 12);
-		Instantiate (heli_enemy, new Vector3 (transfornBoss.position.x +temp , transfornBoss.position.y, transfornBoss.position.z), Quaternion.identity);
+		int offset = Random.Range (2, 12);
+		Instantiate (heli_enemy, new Vector3 (transfornBoss.position.x +offset , transfornBoss.position.y, transfornBoss.position.z), Quaternion.identity);
 	}
 }
