@@ -66,7 +66,7 @@ public class CloseDoor6 : MonoBehaviour {
 	void Ins_heli()
 	{
 		// The integer max is exclusive, giving 2 to 11 units on the −x side, unlike base 4.
-		int temp = Random.Range (2, 12);
-		Instantiate (heli_enemy, new Vector3 (transfornBoss.position.x -temp , transfornBoss.position.y, transfornBoss.position.z), Quaternion.identity);
+		int offset = Random.Range (2, 12);
+		Instantiate (heli_enemy, new Vector3 (transfornBoss.position.x -offset , transfornBoss.position.y, transfornBoss.position.z), Quaternion.identity);
 	}
 }
