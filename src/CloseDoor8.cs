@@ -67,7 +67,7 @@ public class CloseDoor8 : MonoBehaviour {
 	{
 		// The range is 4 to 11 inclusive because the integer max is excluded, so it lands at +x at
 		// least 4 units away.
-		int temp = Random.Range (4, 12);
-		Instantiate (heli_enemy, new Vector3 (transfornBoss.position.x +temp , transfornBoss.position.y, transfornBoss.position.z), Quaternion.identity);
+		int offset = Random.Range (4, 12);
+		Instantiate (heli_enemy, new Vector3 (transfornBoss.position.x +offset , transfornBoss.position.y, transfornBoss.position.z), Quaternion.identity);
 	}
 }
