@@ -54,9 +54,9 @@ public class EnvironmentOption : MonoBehaviour
 
         PlayerPrefs.SetFloat("p_densityGrass", value);
         // Re-reads the value just saved, giving the same number as value.
-        float num = PlayerPrefs.GetFloat("p_densityGrass");
+        float density = PlayerPrefs.GetFloat("p_densityGrass");
         // Needs an active terrain in the scene; Terrain.activeTerrain is null without one.
-        Terrain.activeTerrain.detailObjectDensity = num;
+        Terrain.activeTerrain.detailObjectDensity = density;
     }
     //save value for Day, slider from 0 -> 1
     //0 = night (01)
