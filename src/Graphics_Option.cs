@@ -19,8 +19,8 @@ public class Graphics_Option : MonoBehaviour
         }
         else
         {
-            float Musics = PlayerPrefs.GetFloat("p_densityGrass");
-            densitySlider.normalizedValue = Musics;
+            float density = PlayerPrefs.GetFloat("p_densityGrass");
+            densitySlider.normalizedValue = density;
         }
 
         densitySlider.onValueChanged.AddListener(ChangeValue_Music);
