@@ -12,7 +12,7 @@ public class Graphics_Option : MonoBehaviour
     {
         intance = this;
         // On first run this stores 0.5 but leaves the slider at its scene value. The
-        // ChangeValue_Music call below then overwrites the stored value with the slider value.
+        // ChangeValue_Grass call below then overwrites the stored value with the slider value.
         if (!PlayerPrefs.HasKey("p_densityGrass"))
         {
             PlayerPrefs.SetFloat("p_densityGrass", 0.5f);
@@ -23,15 +23,15 @@ public class Graphics_Option : MonoBehaviour
             densitySlider.normalizedValue = density;
         }
 
-        densitySlider.onValueChanged.AddListener(ChangeValue_Music);
+        densitySlider.onValueChanged.AddListener(ChangeValue_Grass);
         // Applies the density to the terrain at start, not only on change.
-        ChangeValue_Music(densitySlider.value);
+        ChangeValue_Grass(densitySlider.value);
 
         btn_decease.onClick.AddListener(btn_Decrease_click);
         btn_increase.onClick.AddListener(btn_Increase_click);
         ChangeLanguage();
     }
-    void ChangeValue_Music(float value)
+    void ChangeValue_Grass(float value)
     {
         PlayerPrefs.SetFloat("p_densityGrass", value);
         float density = PlayerPrefs.GetFloat("p_densityGrass");
