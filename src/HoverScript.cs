@@ -43,8 +43,8 @@ public class HoverScript : MonoBehaviour, IPointerDownHandler, IPointerEnterHand
             Items itm = DataShop.GetByID(int.Parse(gameObject.name));
             ChangeTexture(itm.itemId.ToString(), playerGunObj);
             
-            GameObject objj2 = GameObject.Find("des");
-            objj2.GetComponent<Text>().text = itm.itemDescription;
+            GameObject description = GameObject.Find("des");
+            description.GetComponent<Text>().text = itm.itemDescription;
         
     }
 
@@ -55,11 +55,11 @@ public class HoverScript : MonoBehaviour, IPointerDownHandler, IPointerEnterHand
 
     public void OnSelect(BaseEventData eventData)
     {
-            Items itm1 = DataShop.GetByID(int.Parse(gameObject.name));
-            ChangeTexture(itm1.itemId.ToString(), playerGunObj);
+            Items itm = DataShop.GetByID(int.Parse(gameObject.name));
+            ChangeTexture(itm.itemId.ToString(), playerGunObj);
             
-            GameObject objj1 = GameObject.Find("des");
-            objj1.GetComponent<Text>().text = itm1.itemDescription;
+            GameObject description = GameObject.Find("des");
+            description.GetComponent<Text>().text = itm.itemDescription;
         
     }
     private void ChangeTexture(string path, GameObject obj)
