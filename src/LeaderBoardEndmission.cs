@@ -144,15 +144,15 @@ public class LeaderBoardEndmission : MonoBehaviour
 	public void LoadLeaderBoardEntries()
 	{
 		// Requests global ranks 1 to 10, matching the 10 slots of leaderboard.
-		SteamAPICall_t hSteamAPICall1 = SteamUserStats.DownloadLeaderboardEntries( m_SteamLeaderboard, ELeaderboardDataRequest.k_ELeaderboardDataRequestGlobal, 1, 10);
-		LeaderboardScoresDownloaded.Set( hSteamAPICall1 );
+		SteamAPICall_t hSteamAPICall = SteamUserStats.DownloadLeaderboardEntries( m_SteamLeaderboard, ELeaderboardDataRequest.k_ELeaderboardDataRequestGlobal, 1, 10);
+		LeaderboardScoresDownloaded.Set( hSteamAPICall );
 	}
 	public void SetLeaderBoard(int score)
 	{
 		// With KeepBest, Steam keeps the player's best score, and a worse upload does not replace
 		// it.
-		SteamAPICall_t hSteamAPICall2 = SteamUserStats.UploadLeaderboardScore (m_SteamLeaderboard, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, score, null, 0);
-		LeaderboardScoreUploaded.Set( hSteamAPICall2 );
+		SteamAPICall_t hSteamAPICall = SteamUserStats.UploadLeaderboardScore (m_SteamLeaderboard, ELeaderboardUploadScoreMethod.k_ELeaderboardUploadScoreMethodKeepBest, score, null, 0);
+		LeaderboardScoreUploaded.Set( hSteamAPICall );
 	}
 
 
