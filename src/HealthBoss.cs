@@ -23,7 +23,7 @@ public class HealthBoss : MonoBehaviour
 		healthBarBoss.transform.localScale = new Vector3 ((float)health/maxHealth, 1, 1);
 		if((float)health/maxHealth <= 0)
 		{
-			healthBarBoss.gameObject.transform.parent.gameObject.SetActive (false);
+			healthBarBoss.transform.parent.gameObject.SetActive (false);
 		}
 
 	}
