@@ -29,11 +29,11 @@ public class Initialization : MonoBehaviour {
 	{
 		// The same counts are used as in DifficultSetting: 1 gives 10, 3 gives 18, and anything
 		// else gives 14 (Normal).
-		int i= PlayerPrefs.GetInt("p_difficultCurrent");
-		if (i == 1) {
+		int difficulty= PlayerPrefs.GetInt("p_difficultCurrent");
+		if (difficulty == 1) {
 			StaticClass.maxCurrentEnemy=10;
 		}
-		else if(i ==3)
+		else if(difficulty ==3)
 		{
 			StaticClass.maxCurrentEnemy=18;
 		}
