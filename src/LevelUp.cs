@@ -62,11 +62,11 @@ public class LevelUp : MonoBehaviour
 		} else {
 			// This loops through as many levels as the bonus covers, and expBonus is cleared only
 			// when the remainder fits.
-			int tmp = expbonus + currentExp - currentLevel * expLevelUp;
+			int carriedExp = expbonus + currentExp - currentLevel * expLevelUp;
 			currentLevel += 1;
 			Debug.Log ("Level current = " + currentLevel);
 			currentExp = 0;
-			UpdateBarLevel (tmp);
+			UpdateBarLevel (carriedExp);
 		}
 	}
 
