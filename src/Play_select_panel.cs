@@ -27,7 +27,7 @@ public class Play_select_panel : MonoBehaviour
     {
         // Added at runtime so the scene needs no GUITexture set up by hand; LoadMap draws through
         // it.
-        _guiTexture = gameObject.AddComponent<GUITexture>() as GUITexture;
+        _guiTexture = gameObject.AddComponent<GUITexture>();
         // The toggle's value is ignored; ChangeToggleRain reads toggle.isOn itself.
         toggle.onValueChanged.AddListener((a) => { ChangeToggleRain(); });
     }
