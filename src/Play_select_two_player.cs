@@ -30,7 +30,7 @@ public class Play_select_two_player : MonoBehaviour
     void Awake()
     {
         // Added at runtime so LoadMap can draw the loading background through it.
-        _guiTexture = gameObject.AddComponent<GUITexture>() as GUITexture;
+        _guiTexture = gameObject.AddComponent<GUITexture>();
 
         // The toggle's value is ignored; ChangeToggleRain reads toggle.isOn itself.
         toggle.onValueChanged.AddListener((a) => { ChangeToggleRain(); });
