@@ -56,7 +56,7 @@ public class P2FollowP1 : MonoBehaviour {
                 else
                 {
                     //di chuyen nhanh
-                    transform.position = new Vector3(player1.transform.position.x - 1, player1.transform.position.y, player1.transform.position.z);
+                    transform.position = new Vector3(player1.position.x - 1, player1.position.y, player1.position.z);
                 }
             }
             else
