@@ -108,7 +108,7 @@ public class Player : MonoBehaviour
             txt_health_current = GameObject.Find("health_current_1").GetComponent<Text>();
         }
         // Weapons are parented under this transform and selected by their child index.
-        mainHand = gameObject.transform.transform.GetChild(0).GetChild(0).GetChild(1).GetChild(0);
+        mainHand = transform.GetChild(0).GetChild(0).GetChild(1).GetChild(0);
         anim = GetComponentInChildren<Animator>();
         rb = GetComponent<Rigidbody>();
 
