@@ -52,7 +52,7 @@ public class TelePort : MonoBehaviour {
 			grenadePos.z = transform.position.z;
 
 			flare.transform.localScale = transform.localScale;
-			flare = (GameObject)Instantiate (flare, grenadePos, Quaternion.identity) as GameObject;
+			flare = (GameObject)Instantiate (flare, grenadePos, Quaternion.identity);
 		}
 		Invoke ("SpawnHeli",1.5f);
 
@@ -73,7 +73,7 @@ public class TelePort : MonoBehaviour {
 
 	void SpawnHeli()
 	{
-		GameObject helix = (GameObject)Spawner.Spawn (heli, transform.position, Quaternion.identity);
+		GameObject helix = Spawner.Spawn (heli, transform.position, Quaternion.identity);
 	}
 
 	IEnumerator ScaleNormal()
@@ -89,6 +89,6 @@ public class TelePort : MonoBehaviour {
 
 		yield return new WaitForSeconds (2);
 
-		GameObject helix = (GameObject)Spawner.Spawn (heli_home, Vector3.zero, Quaternion.identity);
+		GameObject helix = Spawner.Spawn (heli_home, Vector3.zero, Quaternion.identity);
 	}
 }
