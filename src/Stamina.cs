@@ -40,8 +40,8 @@ public class Stamina : MonoBehaviour {
                 foreach (GameObject element in player)
                 {
                      // Assumes every Player-tagged object has a Player component.
-                     Player map = element.GetComponent<Player>();
-                     map.checkMission = true;
+                     Player playerScript = element.GetComponent<Player>();
+                     playerScript.checkMission = true;
 
                 }
             }
