@@ -19,34 +19,34 @@ public class spawn_pet : MonoBehaviour {
         if(Static_Pet.sumAnimal < sumAnimal)
         {
             Static_Pet.sumAnimal++;
-            int rand;
+            int animalIndex;
             if (StaticEnvironment.isDay)
             {
                 // Integer Range excludes the max, so day picks index 0 to 2. Night always uses
                 // index 3, so animal needs four entries.
-                rand = Random.Range(0, 3);
+                animalIndex = Random.Range(0, 3);
             }
             else
             {
-                rand = 3;
+                animalIndex = 3;
             }
             // Half the spawns use x offset -25 to 24 with z from positionZ. The rest use z offset
             // -10 to 9 with x from positionX. Both arrays need two entries.
-            int ran = Random.Range(0, 2);
-            if (ran == 1)
+            int side = Random.Range(0, 2);
+            if (side == 1)
             {
                 int rangex = Random.Range(-25, 25);
-                int rando = Random.Range(0, 2);
-                Vector3 pos = new Vector3(transform.position.x + rangex, transform.position.y, transform.position.z + positionZ[rando]);
-                Spawner.Spawn(animal[rand], pos, Quaternion.identity);
+                int positionIndex = Random.Range(0, 2);
+                Vector3 pos = new Vector3(transform.position.x + rangex, transform.position.y, transform.position.z + positionZ[positionIndex]);
+                Spawner.Spawn(animal[animalIndex], pos, Quaternion.identity);
             }
             else
             {
                 int rangez = Random.Range(-10, 10);
-                int rando = Random.Range(0, 2);
+                int positionIndex = Random.Range(0, 2);
                 {
-                    Vector3 pos = new Vector3(transform.position.x + positionX[rando], transform.position.y, transform.position.z + rangez);
-                    Spawner.Spawn(animal[rand], pos, Quaternion.identity);
+                    Vector3 pos = new Vector3(transform.position.x + positionX[positionIndex], transform.position.y, transform.position.z + rangez);
+                    Spawner.Spawn(animal[animalIndex], pos, Quaternion.identity);
                 }
             }
         }
