@@ -20,8 +20,7 @@ public class btn_heli_tele : MonoBehaviour {
 		if (!StaticClass.isTele) {
 			lockPanel.SetActive (true);
 			time += Time.deltaTime;
-			float temp = (timeAgainTele - time) / timeAgainTele;
-			imageLockPanel.fillAmount = temp;
+			imageLockPanel.fillAmount = (timeAgainTele - time) / timeAgainTele;
 			// When the timer ends, it sets isTele, resets the timer and unlocks.
 			if (time >= timeAgainTele) {
 				StaticClass.isTele = true;
